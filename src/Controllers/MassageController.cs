@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using System.Web.Http;
+using System.Web.Http.Results;
 using ForBrothers.Models.Commands;
 using Telegram.Bot;
 using Telegram.Bot.Types;

@@ -23,9 +23,9 @@ namespace ForBrothers.Models
             commandsList = new List<Command>();
             commandsList.Add(new RunCommand());
 
-            client = new TelegramBotClient(AppSettings.Key);
+            client = new TelegramBotClient(new TelegramBotClientOptions(AppSettings.Key, AppSettings.ApiUrl));
             string hook = string.Format(AppSettings.Url, "api/message/update");
-            await client.SetWebhookAsync(hook);
+            await client.SetWebhook(hook);
 
             return client;
         }

@@ -33,7 +33,7 @@ namespace ForBrothers.Models.Commands
 
         private static void StartWork(long chatId)
         {
-            _client.SendTextMessageAsync(chatId, "Бот запущений!");
+            _client.SendMessage(chatId, "Бот запущений!");
 
             ListIndex.Add(0);
             var aTimer = new System.Timers.Timer();
@@ -45,7 +45,7 @@ namespace ForBrothers.Models.Commands
             aTimer.AutoReset = true;
             aTimer.Enabled = true;
 
-            _client.SendTextMessageAsync(chatId, ListIndex.Count + "-кількість запущених клієнтів!");
+            _client.SendMessage(chatId, ListIndex.Count + "-кількість запущених клієнтів!");
 
             while (dateStart.AddDays(7)<DateTime.Now)
             {
@@ -83,7 +83,7 @@ namespace ForBrothers.Models.Commands
             if (lastData.Month < 10)
             { month = "0" + month; }
 
-            _client.SendTextMessageAsync(chatId, br[ListIndex[index]] + " буде проводити зустріч на цьому тижні (" + day + "." + month + "." + lastData.Year + "). На наступний тиждень готується брат " + br[ListIndexNext]);
+            _client.SendMessage(chatId, br[ListIndex[index]] + " буде проводити зустріч на цьому тижні (" + day + "." + month + "." + lastData.Year + "). На наступний тиждень готується брат " + br[ListIndexNext]);
 
             ListIndex[index]++;
         }
