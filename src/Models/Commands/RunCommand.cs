@@ -47,9 +47,10 @@ namespace ForBrothers.Models.Commands
 
             _client.SendMessage(chatId, ListIndex.Count + "-кількість запущених клієнтів!");
 
-            while (dateStart.AddDays(7)<DateTime.Now)
+            var date = dateStart;
+            while (date.AddDays(7)<DateTime.Now)
             {
-                if (ListIndex[listLeng - 1] > br.Count - 1)
+                if (ListIndex[listLeng - 1] >= br.Count - 1)
                 {
                     ListIndex[listLeng - 1] = 0;
                 }
@@ -57,7 +58,7 @@ namespace ForBrothers.Models.Commands
                 {
                     ListIndex[listLeng - 1]++;              
                 }
-                dateStart = dateStart.AddDays(7);
+                date = date.AddDays(7);
             }
 
             MyElapsedMethod(null, null, chatId, listLeng-1);
