@@ -66,6 +66,12 @@ public class BotTests
     [Fact]
     public void OtherMessagesGetNoReply()
     {
+        var chat = new { id = 103, type = "group" };
+        foreach (var update in new object[] { new { update_id = 1, edited_message = new { message_id = 1, date = 1, chat, text = "/run@sample_meeting_bot" } }, new { update_id = 2, message = new { message_id = 2, date = 1, chat } } })
+        {
+            var content = new StringContent(JsonSerializer.Serialize(update), Encoding.UTF8, "application/json");
+            Assert.True(http.PostAsync("http://127.0.0.1:8080/api/message/update", content).Result.IsSuccessStatusCode);
+        }
         Say(103, "hello");
         Say(103, "/run");
         Say(103, "/run@sample_meeting_bot");

@@ -14,6 +14,10 @@ namespace ForBrothers.Controllers
         {
             var commands = Models.Bot.Commands;
             var message = update.Message;
+            if (message?.Text == null)
+            {
+                return Ok();
+            }
             var client = await Models.Bot.Get();
             
             foreach (var command in commands)
