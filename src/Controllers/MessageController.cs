@@ -7,7 +7,7 @@ using Telegram.Bot.Types;
 
 namespace ForBrothers.Controllers
 {
-    public class MassageController : ApiController
+    public class MessageController : ApiController
     {
         [Route("api/message/update")]
         public async Task<OkResult> Update([FromBody]Update update)
