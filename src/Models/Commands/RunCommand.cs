@@ -26,7 +26,6 @@ namespace ForBrothers.Models.Commands
             _client = client;
 
             var chatId = message.Chat.Id;
-            var messageId = message.MessageId;
 
             StartWork(chatId);
         }
