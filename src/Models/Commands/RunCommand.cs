@@ -12,7 +12,7 @@ namespace ForBrothers.Models.Commands
         private static TelegramBotClient _client;
         
         static DateTime dateStart = new DateTime(2019, 1, 30);
-        static List<string> br = new List<string>() { 
+        static List<string> brothers = new List<string>() { 
             "@member_one Іваненко Петро", 
             "Коваленко Олег", 
             "@member_three Мельник Іван", 
@@ -49,7 +49,7 @@ namespace ForBrothers.Models.Commands
             var date = dateStart;
             while (date.AddDays(7)<DateTime.Now)
             {
-                if (ListIndex[listLeng - 1] >= br.Count - 1)
+                if (ListIndex[listLeng - 1] >= brothers.Count - 1)
                 {
                     ListIndex[listLeng - 1] = 0;
                 }
@@ -66,12 +66,12 @@ namespace ForBrothers.Models.Commands
 
         private static void MyElapsedMethod(Object source, ElapsedEventArgs e, long chatId, int index)
         {
-            if (ListIndex[index] > br.Count - 1)
+            if (ListIndex[index] > brothers.Count - 1)
             {
                 ListIndex[index] = 0;
             }
 
-            int ListIndexNext = ListIndex[index] + 1 > br.Count - 1 ? 0 : ListIndex[index] + 1;
+            int ListIndexNext = ListIndex[index] + 1 > brothers.Count - 1 ? 0 : ListIndex[index] + 1;
 
             var lastData = DateTime.Now.AddDays(6 - (int)DateTime.Now.DayOfWeek);
             string day;
@@ -83,7 +83,7 @@ namespace ForBrothers.Models.Commands
             if (lastData.Month < 10)
             { month = "0" + month; }
 
-            _client.SendMessage(chatId, br[ListIndex[index]] + " буде проводити зустріч на цьому тижні (" + day + "." + month + "." + lastData.Year + "). На наступний тиждень готується брат " + br[ListIndexNext]);
+            _client.SendMessage(chatId, brothers[ListIndex[index]] + " буде проводити зустріч на цьому тижні (" + day + "." + month + "." + lastData.Year + "). На наступний тиждень готується брат " + brothers[ListIndexNext]);
 
             ListIndex[index]++;
         }
