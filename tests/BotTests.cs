@@ -14,11 +14,11 @@ public class BotTests
 
     static readonly string[] brothers = { "@member_one Іваненко Петро", "Коваленко Олег", "@member_three Мельник Іван", "Бондаренко Сергій", "@member_five Ткаченко Павло" };
 
-    static JsonElement Post(string path, object body)
-    {
-        var content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json");
-        return JsonDocument.Parse(http.PostAsync("http://127.0.0.1:9000/" + path, content).Result.Content.ReadAsStringAsync().Result).RootElement;
-    }
+    static HttpResponseMessage Send(string url, object body) =>
+        http.PostAsync(url, new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json")).Result;
+
+    static JsonElement Post(string path, object body) =>
+        JsonDocument.Parse(Send("http://127.0.0.1:9000/" + path, body).Content.ReadAsStringAsync().Result).RootElement;
 
     static void Say(long chat, string text) =>
         Post("sendMessage", new { botToken = "123456:TEST", from = new { id = 1, is_bot = false, first_name = "Brother" }, chat = new { id = chat, type = "group" }, date = 1, text });
@@ -69,8 +69,7 @@ public class BotTests
         var chat = new { id = 103, type = "group" };
         foreach (var update in new object[] { new { update_id = 1, edited_message = new { message_id = 1, date = 1, chat, text = "/run@sample_meeting_bot" } }, new { update_id = 2, message = new { message_id = 2, date = 1, chat } } })
         {
-            var content = new StringContent(JsonSerializer.Serialize(update), Encoding.UTF8, "application/json");
-            Assert.True(http.PostAsync("http://127.0.0.1:8080/api/message/update", content).Result.IsSuccessStatusCode);
+            Assert.True(Send("http://127.0.0.1:8080/api/message/update", update).IsSuccessStatusCode);
         }
         Say(103, "hello");
         Say(103, "/run");
